@@ -1,0 +1,7 @@
+public class Num3 : Num {
+
+	public void SetText(string s)
+	{
+		SetText2(s);
+	}
+}

@@ -1,0 +1,2 @@
+public class Num5 : Num {
+}

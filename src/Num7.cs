@@ -1,0 +1,2 @@
+public class Num7 : Num {
+}
