@@ -50,9 +50,6 @@ public class Animal : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		jgTime = Random.value * 10;
-		// This overrides the random delay, so the idle animation effectively never starts on its
-		// own.
-		jgTime = 1000000;
 		oldJG = jgTime;
 		oldTime = time;
 		m_sprite = gameObject.GetComponent<SpriteRenderer>();
@@ -128,9 +125,6 @@ public class Animal : MonoBehaviour {
 		Vector3 targetScale = new Vector3(0,0,gameObject.transform.localScale.z);
 		iTween.scaleTo(gameObject,0.1f,0,targetScale);
 
-		// isXG is cleared just before the check, so ShowXG is never invoked and ShowBoom always
-		// runs.
-		isXG = false;
 		//像过
 		if(isXG)
 		{
