@@ -31,8 +31,6 @@ namespace UnityEngine
 			objects.Remove(asset as GameObject);
 		}
 
-		public static void SetScreenWidth(int width) => Screen.width = width;
-
 		public static void TouchStart(float x, float y)
 		{
 			Input.mousePosition = new Vector3(x, y, 0);

@@ -29,7 +29,7 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; internal set; } = 640;
+		public static int width { get; } = 640;
 	}
 
 	public static class Debug
