@@ -57,6 +57,9 @@ public class GameButtonEvent : ButtonEvent {
 	}
 	
 	public void BackHome() {
+		// PauseGame's time scale and state would carry over into the loaded scene.
+		Time.timeScale = 1;
+		GameData.State = 1;
 		Application.LoadLevel("BeginScene");
 	}
 	

@@ -37,9 +37,12 @@ public class ScreenTests : SceneTest
 		Assert.Equal("Game", Application.loadedLevelName);
 		Assert.NotSame(menu, One<GameButtonEvent>());
 		Assert.Equal(1, Time.timeScale);
+		One<GameButtonEvent>().PauseGame();
 		One<GameButtonEvent>().BackHome();
 		EngineHost.Frame(0.05f);
 		Assert.Equal("BeginScene", Application.loadedLevelName);
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(1, GameData.State);
 	}
 
 	[Fact]
