@@ -1,14 +1,20 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 internal class MyCompare : IComparer {
 
+	// Each item draws one random key the first time it is compared, so every comparison agrees with the others.
+	private Dictionary<object, float> keys = new Dictionary<object, float>(ReferenceEqualityComparer.Instance);
+
 	/// <summary>
-	/// Returns 1 or -1 with even odds and never 0, so a sort using it gives a random order.
+	/// Orders the items by their random keys, so a sort using it gives a random order. An item equals only itself.
 	/// </summary>
 	public int Compare(object x, object y) {
-		if (Random.value > 0.5f)
-			return 1;
-		return -1;
+		if (!keys.ContainsKey(x))
+			keys[x] = Random.value;
+		if (!keys.ContainsKey(y))
+			keys[y] = Random.value;
+		return keys[x].CompareTo(keys[y]);
 	}
 }

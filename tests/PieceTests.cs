@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -148,17 +147,17 @@ public class PieceTests : SceneTest
 		bool changed = false;
 		for (int sort = 0; sort < 5 && !changed; sort++)
 		{
-			try
-			{
-				items.Sort(new MyCompare());
-			}
-			catch (ArgumentException)
-			{
-				// .NET's sort now and then gives up on a comparer that does not agree with itself; the items stay.
-			}
+			items.Sort(new MyCompare());
 			changed = !items.Cast<int>().SequenceEqual(Enumerable.Range(1, 20));
 		}
 		Assert.True(changed);
 		Assert.Equal(Enumerable.Range(1, 20), items.Cast<int>().OrderBy(i => i));
+		MyCompare compare = new MyCompare();
+		foreach (object x in items)
+		{
+			Assert.Equal(0, compare.Compare(x, x));
+			foreach (object y in items)
+				Assert.Equal(compare.Compare(x, y), -compare.Compare(y, x));
+		}
 	}
 }
