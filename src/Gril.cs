@@ -7,6 +7,8 @@ public class Gril : MonoBehaviour {
 	private void SetMan2()
 	{
 		SetMan(3);
+		// Pose 3 is the resting pose: drop the revert that SetMan just scheduled again.
+		CancelInvoke();
 
 	}
 
