@@ -8,7 +8,7 @@ internal class MyCompare : IComparer {
 	private Dictionary<object, float> keys = new Dictionary<object, float>(ReferenceEqualityComparer.Instance);
 
 	/// <summary>
-	/// Orders the items by their random keys, so a sort using it gives a random order. An item equals only itself.
+	/// Orders the items by their random keys, so a sort using it gives a random order. An item compared with itself gives 0.
 	/// </summary>
 	public int Compare(object x, object y) {
 		if (!keys.ContainsKey(x))
