@@ -29,7 +29,7 @@ public class Animal : MonoBehaviour {
 
 	protected GameObject LaoLong;
 	protected GameObject BingKuai;
-	GameObject FGObejct;
+	GameObject FGObject;
 
 	public GameObject JNSprite;
 
@@ -273,8 +273,8 @@ public class Animal : MonoBehaviour {
 		JNSprite.gameObject.transform.SetParent(gameObject.transform);
 
 		Object fg = Resources.Load("Animal/FG"+id);
-		FGObejct = (GameObject)Instantiate(fg, gameObject.transform.position, Quaternion.identity);
-		FGObejct.gameObject.transform.SetParent(gameObject.transform);
+		FGObject = (GameObject)Instantiate(fg, gameObject.transform.position, Quaternion.identity);
+		FGObject.gameObject.transform.SetParent(gameObject.transform);
 	}
 
 	private void ShowJSSprite()

@@ -94,7 +94,7 @@ public class GameScreen : MonoBehaviour {
         {
             GameData.State = 2;
             this.m_Mask.enabled = true;
-            MoveSreen(this.m_SaveMeScreen);
+            MoveScreen(this.m_SaveMeScreen);
         }
     }
 	
@@ -180,7 +180,7 @@ public class GameScreen : MonoBehaviour {
 		
 		m_SaveMeScreen.SetActive(false);
 
-		MoveSreen(m_OverScreen);
+		MoveScreen(m_OverScreen);
 		OverScreen os= m_OverScreen.GetComponent<OverScreen>();
 		os.init();
 		GameData.State=3;
@@ -199,7 +199,7 @@ public class GameScreen : MonoBehaviour {
 	public void ShowJSScreen(){
 
 		m_Mask.enabled=true;
-		MoveSreen(JSScreen);
+		MoveScreen(JSScreen);
 		
 		// State 3 (game over) is kept, so closing a dialog never resumes the countdown.
 		if (GameData.State!=3)
@@ -212,7 +212,7 @@ public class GameScreen : MonoBehaviour {
 	public void ShowCZScreen(){
 
 		m_Mask.enabled=true;		
-		MoveSreen(CZScreen);
+		MoveScreen(CZScreen);
 
 		if (GameData.State!=3)
 			GameData.State=2;	
@@ -222,7 +222,7 @@ public class GameScreen : MonoBehaviour {
 	public void ShowCPScreen(){
 
 		m_Mask.enabled=true;		
-		MoveSreen(CPScreen);
+		MoveScreen(CPScreen);
 
 		if (GameData.State!=3)
 			GameData.State=2;	
@@ -232,7 +232,7 @@ public class GameScreen : MonoBehaviour {
 	public void ShowXGScreen(){
 
 		m_Mask.enabled=true;		
-		MoveSreen(XGScreen);
+		MoveScreen(XGScreen);
 		
 		if (GameData.State!=3)
 			GameData.State=2;	
@@ -265,7 +265,7 @@ public class GameScreen : MonoBehaviour {
 		}
 		Destroy(this.WinAnim,2f);
         m_Mask.enabled = true;
-		MoveSreen(WinScreen);
+		MoveScreen(WinScreen);
 		Umeng.GA.FinishLevel("level"+(GameData.Level-1));
 	}
 	
@@ -287,7 +287,7 @@ public class GameScreen : MonoBehaviour {
     }
 
     
-    private void MoveSreen(GameObject screen)
+    private void MoveScreen(GameObject screen)
     {
         screen.SetActive(true);
         // The screen starts at y 10 and drops to the origin over 0.3 s with an overshoot.
