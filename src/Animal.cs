@@ -69,8 +69,8 @@ public class Animal : MonoBehaviour {
 		if(id == (int)animalName.InceCube && !isLearn && BeginScene.IsPlay)
 		{
 			GameObject soundObj = (GameObject)Resources.Load("Sound/IceSound1");
-			GameObject kk = (GameObject)Instantiate(soundObj);
-			Destroy(kk,0.5f);
+			GameObject sound = (GameObject)Instantiate(soundObj);
+			Destroy(sound,0.5f);
 		}
 	}
 	
@@ -159,8 +159,7 @@ public class Animal : MonoBehaviour {
 	private void ShowXG()
 	{
 		GameObject XG = (GameObject)Resources.Load("Animal/XG");
-		Vector3 temV = gameObject.transform.position;
-		GameObject xgObject = Instantiate(XG, temV, Quaternion.identity) as GameObject;
+		GameObject xgObject = Instantiate(XG, gameObject.transform.position, Quaternion.identity) as GameObject;
 		Destroy(xgObject,1);
 	}
 
@@ -172,19 +171,18 @@ public class Animal : MonoBehaviour {
 		{
 			fileName = "Animal/Boom2";
 		}
-		GameObject Boom = (GameObject)Resources.Load(fileName);
-		Vector3 temV = gameObject.transform.position;
-		GameObject boomObj = Instantiate(Boom,temV,Quaternion.identity) as GameObject;
+		GameObject boomPrefab = (GameObject)Resources.Load(fileName);
+		GameObject boomObj = Instantiate(boomPrefab,gameObject.transform.position,Quaternion.identity) as GameObject;
 
 		if(id != (int)animalName.InceCube)
 		{
-			boomObj.GetComponent<global::Boom>().init(id + "",7);
+			boomObj.GetComponent<Boom>().init(id + "",7);
 		}
 		else if(BeginScene.IsPlay)
 		{
 			GameObject soundObj = (GameObject)Resources.Load("Sound/IceSound2");
-			GameObject kk = (GameObject)Instantiate(soundObj);
-			Destroy(kk,0.5f);
+			GameObject sound = (GameObject)Instantiate(soundObj);
+			Destroy(sound,0.5f);
 		}
 
 	}
@@ -249,8 +247,8 @@ public class Animal : MonoBehaviour {
 		if(BeginScene.IsPlay)
 		{
 			GameObject soundObj = (GameObject)Resources.Load("Sound/IceSound2");
-			GameObject kk = (GameObject)Instantiate(soundObj);
-			Destroy(kk,0.5f);
+			GameObject sound = (GameObject)Instantiate(soundObj);
+			Destroy(sound,0.5f);
 		}
 	}
 
