@@ -134,17 +134,16 @@ public class GameMap : MonoBehaviour {
 
         foreach (MapBtn btn in btns)
         {
-            string s = btn.name;
             // Buttons are named "Btn" plus a 1-based level number. For example, Btn5 reads its
             // score from MapLevel[4].
-            int ss = Int32.Parse(s.Substring(3));
+            int level = Int32.Parse(btn.name.Substring(3));
             // Levels before the last entry show their stored score, and the last entry shows 0.
             // Buttons for later levels are left unchanged.
-            if (ss < MapLevel.Count)
+            if (level < MapLevel.Count)
             {
-                btn.SetBtn(true, (int)MapLevel[ss - 1]);
+                btn.SetBtn(true, (int)MapLevel[level - 1]);
             }
-            else if (ss == MapLevel.Count)
+            else if (level == MapLevel.Count)
             {
                 btn.SetBtn(true, 0);
             }
@@ -158,9 +157,7 @@ public class GameMap : MonoBehaviour {
     /// <param name="btn">点击的关卡按钮</param>
     public void LoadGame(GameObject btn)
     {
-        string name = btn.name;
-        int l = Int32.Parse(name.Substring(3));
-        GameData.Level = l;
+        GameData.Level = Int32.Parse(btn.name.Substring(3));
 
         Application.LoadLevel("Game");
 
@@ -181,8 +178,7 @@ public class GameMap : MonoBehaviour {
         {
             s = PlayerPrefs.GetString("MapData");
         }
-        char[] c = { '-' };
-        string[] ss = s.Split(c);
+        string[] ss = s.Split('-');
         // Length - 1 skips the empty piece after the trailing '-'.
         for (int i = 0; i < ss.Length - 1; i++)
         {
@@ -223,9 +219,7 @@ public class GameMap : MonoBehaviour {
         string s = string.Empty;
         foreach (object o in MapLevel)
         {
-            string ss = o.ToString();
-
-            s += ss;
+            s += o.ToString();
             s += "-";
         }
         PlayerPrefs.SetString("MapData", s);
