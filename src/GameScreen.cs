@@ -181,8 +181,7 @@ public class GameScreen : MonoBehaviour {
 		m_SaveMeScreen.SetActive(false);
 
 		MoveScreen(m_OverScreen);
-		OverScreen os= m_OverScreen.GetComponent<OverScreen>();
-		os.init();
+		m_OverScreen.GetComponent<OverScreen>().init();
 		GameData.State=3;
 
 		// Uses the same '~' format as GameData.GetData.
